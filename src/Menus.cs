@@ -244,8 +244,8 @@ public class Menus : MonoBehaviour
 		m_locale = (LocaleHandler)Camera.main.GetComponent(bz.aN());
         m_locale.loadStrings(bz.R());
         
-        // Do the main menu
-        doMainMenu();
+        // Start with the intro, which leads to mrIntro and then the main menu
+        doNorvitiaIntro();
         ShowBuyButton();
       }
     }

@@ -154,8 +154,8 @@ public class ScreenLogo : MonoBehaviour
             }
 
             // get start timer going for display index
-            timerAnim = new Timer(durationHold);
-            timerAnim.AddPhase(durationIn);
+            timerAnim = new Timer(durationIn);
+            timerAnim.AddPhase(durationHold);
             timerAnim.AddPhase(durationOut);
             timerAnim.Start();
 

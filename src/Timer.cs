@@ -13,6 +13,8 @@ public class Timer {
 	public bool mIsRunning;
 	public bool mIsEnded;
 	public float mTimeCurrent;
+	public bool complete { get { return mIsEnded; } }
+	public int mode { get { return mCurrCheckpointCounter; } }
 
 
 	//	Constructor
