@@ -29,7 +29,7 @@ public static class Program
 
     static GameObject Prefab(params Component[] parts)
     {
-        return new GameObject(parts[0].GetType().Name, parts);
+        return new GameObject(parts[parts.Length - 1].GetType().Name, parts);
     }
 
     static UIButton Button(MenuUI ui, string text, string method)
@@ -43,8 +43,9 @@ public static class Program
         MenuUI ui = new MenuUI { fxTile = Sound("tile") };
         ui.btnMenu = new UIButton { Text = bz.Bl(), target = ui, method = "ButtonMenu" };
         ui.btnMusic = Button(ui, "Music", "ButtonMusic");
-        return Prefab(game, ui, ui.fxTile, new UIPanelManager(), ui.btnMenu, Button(ui, "Reset", "ButtonReset"),
-            Button(ui, "New", "ButtonNew"), ui.btnMusic, Button(ui, "Tileset", "ButtonTileset"), Button(ui, "Exit", "ButtonExit"));
+        // The buttons come first, so that the game draws what they did in the same frame
+        return Prefab(new UIPanelManager(), ui.btnMenu, Button(ui, "Reset", "ButtonReset"), Button(ui, "New", "ButtonNew"),
+            ui.btnMusic, Button(ui, "Tileset", "ButtonTileset"), Button(ui, "Exit", "ButtonExit"), ui, ui.fxTile, game);
     }
 
     static void MainScene()

@@ -48,6 +48,8 @@ public class TileGame : MonoBehaviour
     {
         GUI.skin = m_menu.GetGUISkin();
         LocaleHandler locale = m_menu.GetLocale();
+        if (!Menus.completedState && GUI.Button(new Rect(0, 120, 300, 30), locale.getString(Prefs.stP)))
+            Move();
         GUI.Label(new Rect(0, 0, 300, 30), locale.getString(Prefs.st8 + m_nGame) + " " + locale.getString(Prefs.stA) + " " + (m_nLevel + 1));
         GUI.Label(new Rect(0, 30, 300, 30), locale.getString(Prefs.stN) + " " + m_nLeft);
         GUI.Label(new Rect(0, 60, 300, 30), locale.getString(Prefs.stO) + " " + (m_nTileset + 1));
@@ -61,8 +63,6 @@ public class TileGame : MonoBehaviour
                 m_menu.ShowMainMenu();
             }
         }
-        else if (GUI.Button(new Rect(0, 120, 300, 30), locale.getString(Prefs.stP)))
-            Move();
         m_menu.FadeHandler();
     }
 
