@@ -63,7 +63,7 @@ public static class Program
         {
             prefabBuccaneeriPad = Game(new BuccaneerGame()),
             prefabSolitaireiPad = Game(new SolitaireGame()),
-            prefabIntro = Prefab(new NorvitiaIntro { spriteNorvitia = Art("intro") }),
+            prefabIntro = Prefab(new NorvitiaIntro { spriteMrNorvitia = Art("intro") }),
             prefabMrIntro = Prefab(new mrIntro { spriteMrNorvitia = Art("mrintro") }),
             prefabMainMenu = Prefab(new MainMenu { prefabMessageBox = Prefab(box) }),
             prefabSelectGame = Prefab(new SelectGame()),

@@ -4,7 +4,7 @@ public class mrIntro : MonoBehaviour
 {
 	public Texture2D spriteMrNorvitia;
 	private LocaleHandler m_locale;
-	private Menus m_menu;
+	protected Menus m_menu;
 	private Rect m_rectLogo;
 	private bool m_bFading;
   private float m_timeStart;
@@ -46,9 +46,15 @@ public class mrIntro : MonoBehaviour
       // on a click.
       if(Time.time - m_timeStart > 1.5f || Input.GetMouseButtonUp(0))
       {
-        m_menu.ShowMainMenu();
+        Next();
         m_bFading = false;
       }
     }
 	}
+
+  // What follows this screen
+  protected virtual void Next()
+  {
+    m_menu.ShowMainMenu();
+  }
 }
