@@ -45,6 +45,17 @@ public class JobTests
         return Run(null, ToMenu.Concat(commands).ToArray());
     }
 
+    // From the main menu into a game of this name at this level
+    static string[] ToGame(string game, string level)
+    {
+        return new[] { "click Play", "wait 2", "click " + game, "wait 2", "click " + level, "wait 2" };
+    }
+
+    string PlayGame(string game, string level, params string[] commands)
+    {
+        return Play(ToGame(game, level).Concat(commands).ToArray());
+    }
+
     // What the last run of this command printed
     static string After(string output, string command)
     {
@@ -151,8 +162,7 @@ public class JobTests
     {
         Seed("player=Ann", "ai=0.5", "aJ=0.3");
         string[] moves = Enumerable.Repeat("click Move", 8).ToArray();
-        string output = Play(new[] { "click Play", "wait 2", "click Buccaneer", "wait 2", "click Level 1", "wait 2" }
-            .Concat(moves).Concat(new[] { "click Back", "wait 2", "click High scores", "wait 2" }).ToArray());
+        string output = PlayGame("Buccaneer", "Level 1", moves.Concat(new[] { "click Back", "wait 2", "click High scores", "wait 2" }).ToArray());
         Assert.Contains("sound bigclick 0.3", After(output, "click Level 1"));
         Assert.Contains("sound tile 0.3\nsound applause 0.3\n", After(output, "click Move"));
         Assert.Matches("label Buccaneer\nlabel Ann [0-9.]+\nlabel Solitaire\nbutton Back", After(output, "wait 2"));
@@ -161,8 +171,7 @@ public class JobTests
     [Fact]
     public void GamesStartOnTheChosenLevelAfterTheBackgroundChanges()
     {
-        string output = Play("click Play", "wait 2", "click Solitaire", "wait 2", "click Level 2", "wait 2", "click Bl", "click Exit", "wait 2",
-            "click Play", "wait 2", "click Buccaneer", "wait 2", "click Level 3", "wait 2");
+        string output = PlayGame("Solitaire", "Level 2", new[] { "click Bl", "click Exit", "wait 2" }.Concat(ToGame("Buccaneer", "Level 3")).ToArray());
         Assert.Contains("texture background-1\nbutton Bl\nbutton Move\nlabel Solitaire Level 2\nlabel Tiles left 8\n", output);
         Assert.Contains("texture background-2\nbutton Bl\nbutton Move\nlabel Buccaneer Level 3\nlabel Tiles left 12\n", After(output, "wait 2"));
     }
@@ -170,28 +179,25 @@ public class JobTests
     [Fact]
     public void GamesMoveUndoResetDealAndKeepTheirState()
     {
-        string output = Play("click Play", "wait 2", "click Buccaneer", "wait 2", "click Level 1", "wait 2", "click Move", "click Move", "click Move",
-            "click Move", "click Bl", "click Reset", "click Tileset", "click Exit", "wait 2",
-            "click Play", "wait 2", "click Buccaneer", "wait 2", "click Level 1", "wait 2", "click Bl", "click New");
+        string output = PlayGame("Buccaneer", "Level 1", new[] { "click Move", "click Move", "click Move", "click Move", "click Bl", "click Reset",
+            "click Tileset", "click Exit", "wait 2" }.Concat(ToGame("Buccaneer", "Level 1")).Concat(new[] { "click Bl", "click New" }).ToArray());
         Assert.Contains("label Tiles left 2\n", After(output, "click Move"));
         Assert.Contains("label Tiles left 3\n", After(output, "click Reset"));
         Assert.Contains("label Tiles left 3\nlabel Tileset 2\n", After(output, "wait 2"));
         Assert.Contains("label Tiles left 4\n", After(output, "click New"));
 
-        output = Play("click Play", "wait 2", "click Solitaire", "wait 2", "click Level 1", "wait 2", "click Move", "click Move", "click Move",
-            "click Move", "click Bl", "click Reset");
+        output = PlayGame("Solitaire", "Level 1", "click Move", "click Move", "click Move", "click Move", "click Bl", "click Reset");
         Assert.Contains("label Tiles left 4\n", After(output, "click Reset"));
     }
 
     [Fact]
     public void MenuBarReachesTheGameOnlyWhileItMay()
     {
-        string[] toGame = { "click Play", "wait 2", "click Buccaneer", "wait 2", "click Level 1", "wait 2" };
-        string output = Play(toGame.Concat(new[] { "click Move", "click Bl", "click Music" }).ToArray());
+        string output = PlayGame("Buccaneer", "Level 1", "click Move", "click Bl", "click Music");
         Assert.Contains("label Tiles left 4\n", After(output, "click Bl"));
         Assert.Contains("button Bi\nbutton Reset\nbutton New\nbutton Music\nbutton Tileset\nbutton Exit\n", After(output, "click Music"));
         Assert.Contains("ai=0\n", Prefs());
-        output = Play(toGame.Concat(new[] { "click Bl", "click Music", "click Music" }).Concat(Enumerable.Repeat("click Move", 8))
+        output = PlayGame("Buccaneer", "Level 1", new[] { "click Bl", "click Music", "click Music" }.Concat(Enumerable.Repeat("click Move", 8))
             .Concat(new[] { "click New", "click Reset", "click Bi", "pause", "click Bl" }).ToArray());
         Assert.Contains("ai=0.5\n", Prefs());
         Assert.Contains("label Completed", After(output, "click New"));
@@ -203,7 +209,7 @@ public class JobTests
     [Fact]
     public void TrialExpiresMidGameAndStaysUsedUp()
     {
-        string output = Play("click Play", "wait 2", "click Buccaneer", "wait 2", "click Level 1", "wait 2", "click Move", "click Move", "click Move", "wait 1800");
+        string output = PlayGame("Buccaneer", "Level 1", "click Move", "click Move", "click Move", "wait 1800");
         Assert.Equal("level aL\nlabel unregistered\nlabel trial used up\n", After(output, "wait 1800"));
         Assert.Contains("BuccaneerGame0=3,0,", Prefs());
         Assert.Contains("bgt=1\ncpt=0\n", Prefs());
