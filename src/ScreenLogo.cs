@@ -27,6 +27,8 @@ public class ScreenLogo : MonoBehaviour
     private int logoIndex;
     // logo texture
     private Texture2D spriteLogo;
+    // logo file being loaded
+    private WWW wwwLogo;
     // logo sound sample
     private AudioClip clipSample;
     // animation timer
@@ -115,6 +117,13 @@ public class ScreenLogo : MonoBehaviour
           NextLogo();
       }
 
+      // Shows the logo once its file has loaded, as its texture is a placeholder till then.
+      if (wwwLogo != null && wwwLogo.isDone)
+      {
+        spriteLogo = wwwLogo.texture;
+        wwwLogo = null;
+      }
+
       // Plays once the clip is ready, then clears it so it does not repeat.
       if (clipSample != null && clipSample.isReadyToPlay)
       {
@@ -145,7 +154,8 @@ public class ScreenLogo : MonoBehaviour
         {
             LogoPart t = (LogoPart)logoParts[logoIndex];
             WWW www = new WWW(bz.Bm() + t.imageFile);
-            spriteLogo = www.texture;
+            wwwLogo = www;
+            spriteLogo = null;
 
             if (!string.IsNullOrEmpty(t.sampleFile))
             {

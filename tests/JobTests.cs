@@ -71,10 +71,11 @@ public class JobTests
         Directory.CreateDirectory(data + "/Data/logos");
         foreach (string file in new[] { "logo-0.png", "logo-0.wav", "logo-1.jpg", "logo-3.png" })
             File.WriteAllText(data + "/Data/logos/" + file, "");
-        string output = Run(data, "wait 0.6", "click", "wait 0.1", "click", "wait 4.5");
+        string output = Run(data, "wait 0.6", "click", "wait 0.1", "click", "wait 0.15", "wait 4.5");
         Assert.Contains("sound logo-0.wav 0.5\ntexture logo-0.png\n", After(output, "wait 0.6"));
         Assert.Contains("texture logo-0.png", After(output, "wait 0.1"));
-        Assert.Contains("texture logo-1.jpg", After(output, "click"));
+        Assert.Contains("texture logo-1.jpg", After(output, "wait 0.15"));
+        Assert.DoesNotContain("placeholder", output);
         Assert.Contains("level aE", After(output, "wait 4.5"));
         Assert.DoesNotContain("logo-3", output);
         Assert.Contains("aK=1", Prefs());

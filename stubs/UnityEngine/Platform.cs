@@ -221,18 +221,35 @@ namespace UnityEngine
     }
 
     // Loads a local file: a blank texture or a silent clip, named after the file.
+    // Loads a file:// url at the start of the next frame, as a download never ends in the frame
+    // that asks for it; till then texture is a blank placeholder and the clip is not ready.
     public class WWW
     {
-        public Texture2D texture;
-        public AudioClip audioClip;
+        internal static List<WWW> loading = new List<WWW>();
+        public AudioClip audioClip = new AudioClip { isReadyToPlay = false };
+        public bool isDone;
+        Texture2D loaded;
+        string path;
 
         public WWW(string url)
         {
-            string path = new Uri(url).LocalPath;
+            path = new Uri(url).LocalPath;
+            loading.Add(this);
+        }
+
+        public Texture2D texture
+        {
+            get { return isDone ? loaded : new Texture2D(8, 8) { name = "placeholder" }; }
+        }
+
+        internal void Load()
+        {
+            isDone = true;
             if (File.Exists(path))
             {
-                texture = new Texture2D(256, 256) { name = Path.GetFileName(path) };
-                audioClip = new AudioClip { name = Path.GetFileName(path) };
+                loaded = new Texture2D(256, 256) { name = Path.GetFileName(path) };
+                audioClip.name = Path.GetFileName(path);
+                audioClip.isReadyToPlay = true;
             }
         }
     }
