@@ -220,9 +220,9 @@ namespace UnityEngine
         }
     }
 
-    // Loads a local file: a blank texture or a silent clip, named after the file.
-    // Loads a file:// url at the start of the next frame, as a download never ends in the frame
-    // that asks for it; till then texture is a blank placeholder and the clip is not ready.
+    // Loads a local file at the start of the next frame, as a download never ends in the frame
+    // that asks for it: a blank texture or a silent clip, named after the file. Till then texture
+    // is a blank placeholder and the clip is not ready.
     public class WWW
     {
         internal static List<WWW> loading = new List<WWW>();
