@@ -3,10 +3,6 @@ public class Prefs
 {
     // Flow control of the start/stop functions
     public const int FlowNext = 0;
-    /// <summary>
-    /// Several menu string constants below share values: stH and stI are both 27, stAB and stAZ 39,
-    /// stAJ and stA4 41, stAR and stBB 43, stAV and stBF 44, stV and stBN 49.
-    /// </summary>
     public const int FlowDie = 1;
 
     // Width of screen
@@ -40,10 +36,10 @@ public class Prefs
     public const int nFadeTimeOut = 2;
  
     // List of player name strings
-    public const int pl0 = 0;
     /// <summary>
     /// pl0 through plD run 0 to 13, so each value equals its place in the list.
     /// </summary>
+    public const int pl0 = 0;
     public const int pl1 = 1;
     public const int pl2 = 2;
     public const int pl3 = 3;
@@ -61,6 +57,10 @@ public class Prefs
     public const int nPlayerNameMax = 71;
 
     // List of menu string
+    /// <summary>
+    /// Several menu string constants below share values: stH and stI are both 27, stAB and stAZ 39,
+    /// stAJ and stA4 41, stAR and stBB 43, stAV and stBF 44, stV and stBN 49.
+    /// </summary>
     public const int st0 = 0;
     public const int st1 = 1;
     public const int st2 = 2;
