@@ -10,7 +10,7 @@ public class MenuUI : MonoBehaviour
     public SpriteText iconLabeler;
     public UIButton btnMenu;
     public UIButton btnMusic;
-    private bool turnsOnMusic = true;
+    private bool isMusicOn = true;
     private float fMusicVol;
     public AudioSource fxTile;
     public bool switchTransOn;
@@ -110,19 +110,19 @@ public class MenuUI : MonoBehaviour
         return;
       
       float fTargetVol = 0.0f;
-		// turnsOnMusic starts true, so the first press always mutes. It remembers the stored
+		// isMusicOn starts true, so the first press always mutes. It remembers the stored
 		// volume and writes 0. The next press restores the remembered volume. A remembered 0
 		// becomes 0.5 so the toggle never stays silent both ways.
-		if (turnsOnMusic)
+		if (isMusicOn)
 		{
-			turnsOnMusic = false;
+			isMusicOn = false;
 			fMusicVol = PlayerPrefs.GetFloat(bz.ai());
 			fTargetVol = 0.0f;
          	PlayerPrefs.SetFloat(bz.ai(), fTargetVol);
 		}
 		else
 		{
-			turnsOnMusic = true;
+			isMusicOn = true;
 
             if (fMusicVol == 0f)
                 fMusicVol = 0.5f;
