@@ -152,14 +152,13 @@ public class ScreenLogo : MonoBehaviour
         }
         else
         {
-            LogoPart t = (LogoPart)logoParts[logoIndex];
-            WWW www = new WWW(bz.Bm() + t.imageFile);
-            wwwLogo = www;
+            LogoPart logoPart = (LogoPart)logoParts[logoIndex];
+            wwwLogo = new WWW(bz.Bm() + logoPart.imageFile);
             spriteLogo = null;
 
-            if (!string.IsNullOrEmpty(t.sampleFile))
+            if (!string.IsNullOrEmpty(logoPart.sampleFile))
             {
-                WWW wwwSample = new WWW(bz.Bm() + t.sampleFile);
+                WWW wwwSample = new WWW(bz.Bm() + logoPart.sampleFile);
                 clipSample = wwwSample.audioClip;
             }
 
