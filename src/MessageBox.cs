@@ -50,7 +50,7 @@ public class MessageBox : MonoBehaviour
             m_nMenuIDs[i] = nMenuIDs[i];
             m_rectButtons[i] = ScaleRect(buttonx + i * (boxButton.x + boxButton.width), boxButton.y, boxButton.width, boxButton.height);
             m_strButtonMessages[i] = m_locale.getString(nMenuIDs[i]);
-            Globals.WriteLog(m_rectButtons[i].ToString() + " " + m_strButtonMessages[i].ToString());
+            Globals.WriteLog(m_rectButtons[i].ToString() + " " + m_strButtonMessages[i]);
         }
     }
 
