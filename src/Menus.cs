@@ -634,7 +634,7 @@ public class Menus : MonoBehaviour
         if (m_nFade == 0 || m_nFade == 2)
         {
             // +1 while m_nFade is 2, -1 while it is 0.
-            m_fAlpha += ((m_nFade != 0) ? 1 : -1) * 1f * Time.deltaTime;
+            m_fAlpha += ((m_nFade != 0) ? 1 : -1) * Time.deltaTime;
             if (m_fAlpha < 0.0f)
             {
                 m_fAlpha = 0.0f;
