@@ -12,9 +12,9 @@ public class mrIntro : MonoBehaviour
   // Use this for initialization
   void Start()
   {
-    // Scale follows screen height against 768, and width uses the same factor to keep the aspect
-    // ratio. A 1536-high screen doubles the logo.
-    float heightTransform = Screen.height / 768.0f;
+    // Scale follows screen height against the menu height of 768, and width uses the same factor
+    // to keep the aspect ratio. A 1536-high screen doubles the logo.
+    float heightTransform = Screen.height / (float)Prefs.MenuHeight;
 
     float width = spriteMrNorvitia.width * heightTransform;
     float height = spriteMrNorvitia.height * heightTransform;
